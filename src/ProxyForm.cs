@@ -244,13 +244,15 @@ namespace ScreenShooter
 				webRequest.Proxy = CreateProxy();
 				// Any failure, including a timeout, a bad address or a proxy error status, lands
 				// in the catch and is reported as a broken proxy.
-				webRequest.GetResponse();
+				webRequest.GetResponse().Close();
 				webRequest.Abort();
 				buttonProxyCheck.Enabled = true;
 				labelProxy.Text = "прокси работает";
 			}
-			catch
+			catch (Exception ex)
 			{
+				// An error status still carries a response, which holds its connection until closed.
+				(ex as System.Net.WebException)?.Response?.Close();
 				buttonProxyCheck.Enabled = true;
 				labelProxy.Text = "прокси не работает";
 			}
